@@ -143,7 +143,7 @@ public static class Host
             ShowUI(ui.gameObject, "  ");
         if (GameObject.Find("GameScene") != null)
             Console.WriteLine("shooter: " + string.Join(", ", Scenes.ShooterNames.Where(n => GameObject.Find(n) != null)));
-        foreach (Animator animator in new[] { "gun", "EncouragingTexts" }.Select(n => GameObject.Find(n)?.GetComponent<Animator>()).Where(a => a != null))
+        foreach (Animator animator in new[] { "gun", "EncouragingTexts" }.Select(n => GameObject.Find(n)?.GetComponent<Animator>()).Where(a => a != null && a.parameters.ContainsValue(true)))
             Console.WriteLine("animator " + animator.name + ": " + string.Join(", ", animator.parameters.Where(p => p.Value).Select(p => p.Key)));
         Console.WriteLine("GameManager: " + string.Join(", ", typeof(GameManager).GetFields().Select(f => f.Name + " " + f.GetValue(GameManager.Instance))));
         string[] keys = new[] { "LevelCount", "HighScore", "SoundsMute", "IsRated", "ratecount" }.Concat(Scenes.ShooterNames.Select(n => n + "UnlockStatus")).ToArray();

@@ -191,9 +191,14 @@ namespace UnityEngine
 
         internal void Attach(Transform newParent)
         {
-            if (parent != null) parent.children.Remove(this); else Engine.roots.Remove(gameObject);
+            Detach();
             parentTransform = newParent;
             if (newParent != null) newParent.children.Add(this); else Engine.roots.Add(gameObject);
+        }
+
+        internal void Detach()
+        {
+            if (parent != null) parent.children.Remove(this); else Engine.roots.Remove(gameObject);
         }
 
         public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
@@ -231,6 +236,7 @@ namespace UnityEngine
             public float at;
             public int frame;
             public bool Gone { get { return owner.destroyed || owner.gameObject.destroyed; } }
+            // Due once the frame's end reaches the time asked (a null yield: the next frame; an AsyncOperation: when done).
             public bool Due { get { return body?.Current is AsyncOperation op ? op.isDone : Time.frameCount >= frame && Time.time + Time.deltaTime >= at; } }
         }
 
@@ -269,8 +275,7 @@ namespace UnityEngine
             foreach (GameObject g in toDestroy.ToArray())
                 if (!g.destroyed)
                 {
-                    g.transform.Attach(null);
-                    roots.Remove(g);
+                    g.transform.Detach();
                     Kill(g);
                 }
             toDestroy.Clear();
