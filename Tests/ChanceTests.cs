@@ -14,8 +14,8 @@ public class ChanceTests
         Assert.Equal((false, true, 0), (State.isAllowed, State.secondChance, Bullets));
         Assert.True(Script.blackOverlay.activeSelf && Script.continueBtn.activeSelf && Script.restartBtn.activeSelf);
         Run("frames 100");
-        Assert.Equal(0.596f, Script.ChanceTime.fillAmount, 3);
-        Run("frames 150");
+        Assert.Equal(0.663f, Script.ChanceTime.fillAmount, 3);
+        Run("frames 200");
         Assert.True(Script.LevelFailText.activeSelf && Script.PercentageText.activeSelf);
         Assert.False(Script.continueBtn.activeSelf || State.MoveStatus || State.secondChance);
         Assert.Equal(1f, Script.ChanceTime.fillAmount);
@@ -68,12 +68,12 @@ public class ChanceTests
     }
 
     [Fact]
-    public void TheFailTextsCountContinueAgainst256AndCancelAgainst320()
+    public void BothFailTextsCountTheBottlesAgainst320()
     {
         Start();
         State.bottleCount = 64;
         Run("send GameScene ContinueFunction");
-        Assert.Equal("25%", Script.PercentageText.GetComponent<Text>().text);
+        Assert.Equal("20%", Script.PercentageText.GetComponent<Text>().text);
         Run("send GameScene CancelFunction");
         Assert.Equal("20%", Text("PercentageText"));
     }

@@ -259,6 +259,7 @@ public class BulletScript : MonoBehaviour
                 if (GameManager.Instance.bossBottleHitCount >= 25)
                 {
                     GameManager.Instance.bottleCount += 32;
+                    bottleCountText.text = GameManager.Instance.bottleCount.ToString();
 
                     blastBtn.GetComponent<Image>().raycastTarget = false;
                     blastBtn.GetComponent<Button>().interactable = false;

@@ -743,7 +743,7 @@ public class GameScript : MonoBehaviour
 				if (!GameManager.Instance.isRestarting) {
 					do {
 						randomObstacle = UnityEngine.Random.Range (0, SingleObstacles.Length);
-					} while (randomObstacle == GameManager.Instance.prevDifficultyObstacle && (randomObstacle == 0 && randomObstacle == 3));
+					} while (randomObstacle == GameManager.Instance.prevDifficultyObstacle || (randomObstacle == 0 && randomObstacle == 3));
 
 
 					GameManager.Instance.prevDifficultyObstacle = randomObstacle; 
@@ -955,7 +955,7 @@ public class GameScript : MonoBehaviour
 	{
 		yield return new WaitForSeconds (3f);
 		PlayerPrefs.SetInt ("ratecount", PlayerPrefs.GetInt ("ratecount") + 1);
-		if (PlayerPrefs.GetInt ("ratecount") % 3 == 0) {
+		if (PlayerPrefs.GetInt ("ratecount") % 3 == 0 && PlayerPrefs.GetInt ("IsRated") == 0) {
 			ShowRateMenu ();
 		}
 		int lvl = PlayerPrefs.GetInt ("LevelCount") - 1;
@@ -1018,7 +1018,7 @@ public class GameScript : MonoBehaviour
 		continueBtn.SetActive (false);
 		LevelFailText.SetActive (true);
 		PercentageText.SetActive (true);
-		int per = (int)((GameManager.Instance.bottleCount / 256f) * 100);
+		int per = (int)((GameManager.Instance.bottleCount / 320f) * 100);
 		PercentageText.GetComponent<Text> ().text = per.ToString () + "%";
 	}
 
@@ -1158,7 +1158,7 @@ public class GameScript : MonoBehaviour
 	void Update ()
 	{
 		if (GameManager.Instance.secondChance) {
-			ChanceTime.fillAmount -= Time.fixedDeltaTime / 5f;
+			ChanceTime.fillAmount -= Time.deltaTime / 5f;
 		}
 
 		if (ChanceTime.fillAmount == 0f) {

@@ -18,8 +18,8 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
      }
     
      /// <summary>
-     /// RewardBasedVideoAd.Instance is shared, so each Start adds another set of handlers to the
-     /// same object.
+     /// RewardBasedVideoAd.Instance is shared, so each Start adds a set of handlers to the same
+     /// object and OnDestroy takes them off again.
      /// </summary>
      public void Start()
      {
@@ -46,6 +46,17 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
          rewardBasedVideo.OnAdLeavingApplication += HandleRewardBasedVideoLeftApplication;
      }
 
+     public void OnDestroy()
+     {
+         RewardBasedVideoAd.Instance.OnAdRewarded -= HandleRewardBasedVideoRewarded;
+         RewardBasedVideoAd.Instance.OnAdLoaded -= HandleRewardBasedVideoLoaded;
+         RewardBasedVideoAd.Instance.OnAdFailedToLoad -= HandleRewardBasedVideoFailedToLoad;
+         RewardBasedVideoAd.Instance.OnAdOpening -= HandleRewardBasedVideoOpened;
+         RewardBasedVideoAd.Instance.OnAdStarted -= HandleRewardBasedVideoStarted;
+         RewardBasedVideoAd.Instance.OnAdClosed -= HandleRewardBasedVideoClosed;
+         RewardBasedVideoAd.Instance.OnAdLeavingApplication -= HandleRewardBasedVideoLeftApplication;
+     }
+
      public void Update()
      {        
      }
@@ -57,7 +68,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 
      private void RequestRewardBasedVideo()
      {
-         // Only Start requests an ad here; no handler loads another after one is shown or fails.
+         // Start requests an ad; a closed video, or a request with none ready, loads the next.
          this.rewardBasedVideo.LoadAd(new AdRequest.Builder().Build(), adUnitId);
      }
 
@@ -74,6 +85,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
          {
             ShowAds.Instance.ShowRewardedVideo();
             print("Reward based video ad is not ready yet");
+            RequestRewardBasedVideo();
          }
      }
 
@@ -101,6 +113,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
      public void HandleRewardBasedVideoClosed(object sender, EventArgs args)
      {
          print("HandleRewardBasedVideoClosed event received");
+         RequestRewardBasedVideo();
      }
 
      /// <summary>

@@ -15,6 +15,7 @@ public class GunScript : MonoBehaviour
     public Image meter; //Add heat meter
     public GameObject MegaFire;
     bool beingFired;    //fir firing detection
+    IEnumerator fireRoutine; //the running Fire, stopped by FireBig
     float meterVal;     //for heat meter raise increment
     [SerializeField]
     GameObject light1; //add back red light
@@ -42,7 +43,7 @@ public class GunScript : MonoBehaviour
         bulletPrefab.SetActive(false);
         beingFired = true;
         GameManager.Instance.isAllowed = false;
-        StopCoroutine(Fire());
+        StopCoroutine(fireRoutine);
         GameObject[] bullet = GameObject.FindGameObjectsWithTag("bullet");
         foreach (var obj in bullet)
         {
@@ -157,7 +158,7 @@ public class GunScript : MonoBehaviour
                 }
                 if (beingFired == false)
                 {
-                    StartCoroutine(Fire());
+                    StartCoroutine(fireRoutine = Fire());
                 }
             }
             else

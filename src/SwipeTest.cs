@@ -44,9 +44,8 @@ public class SwipeTest : MonoBehaviour
     void Awake()
     {
         maxObjects = Store.transform.childCount;
-        // This is integer division: 6 children give 60 degrees, 7 give 51 rather than 51.4, and
-        // zero children throws.
-        rotationFactor = 360 / maxObjects;
+        // One step of the carousel: 6 children give 60 degrees, 7 give about 51.4.
+        rotationFactor = 360f / maxObjects;
         foreach(var unlockStat in ShooterUnlockStatus)
         {
             if (!PlayerPrefs.HasKey(unlockStat))

@@ -295,9 +295,12 @@ namespace UnityEngine
             routines.Add(r);
         }
 
+        // As in Unity, a script that woke gets OnDestroy when its object goes, also when the scene unloads.
         static void Kill(GameObject g)
         {
             g.destroyed = true;
+            foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().Where(b => b.awoken))
+                Call(b, "OnDestroy");
             foreach (Transform child in g.transform)
                 Kill(child.gameObject);
         }
